@@ -51,7 +51,7 @@ public class cardio_engine : MonoBehaviour
         if (bt_count > 1) 
         {
             podwojny = true;
-            bt_count = 0;
+            bt_count = 1;
             Debug.Log("double !");
         }
 
