@@ -17,7 +17,10 @@ namespace UnityEngine.Advertisements
         internal static readonly HashSet<string> ready = new HashSet<string>();
         public static void Load(string placementId) => ready.Add(placementId);
         public static bool IsReady(string placementId) => ready.Contains(placementId);
-        public static void Show(string placementId, ShowOptions showOptions = null) =>
-            showOptions?.resultCallback?.Invoke(ready.Remove(placementId) ? ShowResult.Finished : ShowResult.Failed);
+        public static void Show(string placementId, ShowOptions showOptions = null)
+        {
+            ShowResult result = ready.Remove(placementId) ? ShowResult.Finished : ShowResult.Failed;
+            showOptions?.resultCallback?.Invoke(result);
+        }
     }
 }
