@@ -117,3 +117,65 @@ public class CardioTests : WorldTest
         Assert.False(r.reklama_video_obejrzana);
     }
 }
+
+public class ParksTests : WorldTest
+{
+    [Fact]
+    public void parks_are_listed_searched_and_shown()
+    {
+        Host.Reset("parki");
+        parki_engine p = Build<parki_engine>();
+        (p.color_activ_bt.color, p.color_disable_bt.color) = (Color.white, Color.black);
+        (p.zoom_slider.maxValue, p.height_slider.maxValue) = (50, 50);
+        p.zaczep.AddComponent<MeshFilter>();
+        p.zaczep.AddComponent<MeshRenderer>();
+        p.Button_template.AddComponent<Image>();
+        p.Button_template.AddComponent<Button>();
+        Child(p.Button_template, "label").AddComponent<Text>();
+        park_sw[] parki = new[] { "PARK JORDANA", "SKWER", "PARK SLASKI" }.Select((nazwa, i) =>
+        {
+            GameObject g = Child(p.parki_box, "park" + i);
+            g.AddComponent<Image>();
+            Child(g, "label").AddComponent<Text>().text = nazwa;
+            park_sw park = g.AddComponent<park_sw>();
+            (park.opis, park.link_do_map) = ("opis " + i, "https://example.org/" + i);
+            return park;
+        }).ToArray();
+        parki[2].model3d = new GameObject("model");
+        parki[2].model3d.AddComponent<MeshFilter>().sharedMesh = new Mesh();
+        parki[2].model3d.AddComponent<MeshRenderer>().sharedMaterial = new Material();
+        Host.Frame();
+        Assert.Equal("PARK SLASKI", parki[2].name);
+        Assert.Equal(new[] { Color.white, Color.black, Color.black }, parki.Select(k => k.GetComponent<Image>().color));
+        Assert.Equal(("opis 0", false), (p.opis.text, p.button_3d.interactable));
+        Assert.Equal((10f, 5f), (p.zoom_slider.value, p.height_slider.value));
+        p.zoom_slider.value = 20;
+        p.height_slider.value = 8;
+        Host.Run(2.9f);
+        Assert.Equal((20f, 8f), (p.sf.distance, p.sf.height));
+        Assert.True(Advertisement.IsReady(p.reklamy.id_reklamy_pelnoekranowej));
+        Host.Run(0.1f);
+        Assert.False(Advertisement.IsReady(p.reklamy.id_reklamy_pelnoekranowej));
+
+        p.szukana_field.text = "nic";
+        p.search();
+        Assert.Equal(0, p.lista_znalezionych.transform.childCount);
+        p.szukana_field.text = "park";
+        p.search();
+        Button[] wyniki = p.lista_znalezionych.GetComponentsInChildren<Button>();
+        Assert.Equal(new[] { "0", "2" }, wyniki.Select(b => b.name));
+        Assert.Equal("PARK SLASKI", wyniki[1].GetComponentInChildren<Text>().text);
+        wyniki[1].onClick.Invoke();
+        Assert.Equal(("opis 2", true, Color.white), (p.opis.text, p.button_3d.interactable, parki[2].GetComponent<Image>().color));
+
+        p.show_3d();
+        Assert.Same(parki[2].model3d.GetComponent<MeshFilter>().sharedMesh, p.zaczep.GetComponent<MeshFilter>().sharedMesh);
+        Assert.Same(parki[2].model3d.GetComponent<Renderer>().sharedMaterial, p.zaczep.GetComponent<MeshRenderer>().material);
+        Assert.True(p.control_canvas.enabled && !p.chooser_canvas.enabled && p.back_bt.gameObject.activeSelf);
+        p.open_link();
+        Assert.Equal("https://example.org/2", Application.openedURL);
+        p.Button_template.GetComponent<Button>().onClick.Invoke();
+        Host.Frame();
+        Assert.Null(GameObject.Find("parki_engine"));
+    }
+}
