@@ -17,15 +17,15 @@ public class SelectionTests : WorldTest
     {
         body_trening_select s = Build<body_trening_select>();
         for (int i = 0; i < 9; i++) Zamek(Child(s.lista_bazowe, "bazowe" + i).AddComponent<Button>());
-        foreach (Button b in new[] { s.fresstyle_bt, s.jump_over_bar_bt, s.rotate_bt, s.barspin1_bt, s.dip_jump_bt,
-            s.fear_bt, s.backflip_bt, s.kneeflip_bt, s.dragon360_bt }) Zamek(b);
+        foreach (Button b in Swobodne(s)) Zamek(b);
         s.back_bt.gameObject.SetActive(false);
         return s;
     }
 
-    static string[] Zamkniete(body_trening_select s) =>
-        s.cwiczenia_bazowe.Concat(new[] { s.fresstyle_bt, s.jump_over_bar_bt, s.rotate_bt, s.barspin1_bt, s.dip_jump_bt,
-            s.fear_bt, s.backflip_bt, s.kneeflip_bt, s.dragon360_bt })
+    static Button[] Swobodne(body_trening_select s) => new[] { s.fresstyle_bt, s.jump_over_bar_bt, s.rotate_bt,
+        s.barspin1_bt, s.dip_jump_bt, s.fear_bt, s.backflip_bt, s.kneeflip_bt, s.dragon360_bt };
+
+    static string[] Zamkniete(body_trening_select s) => s.cwiczenia_bazowe.Concat(Swobodne(s))
         .Where(b => b.transform.GetChild(0).gameObject.activeSelf && !b.interactable).Select(b => b.name).ToArray();
 
     [Fact]

@@ -59,7 +59,7 @@ public class StatsTests : WorldTest
         Host.Run(2f);
         Assert.Equal((15f, 3f, 80f), (s.arms_slider.value, s.rzezba_slider.value, s.exp_slider.value));
         Assert.Equal(("1", 1), (s.character_level_text.text, s.gracz.level));
-        Assert.Contains(Enumerable.Range(1, 4), i => s.gracz.animator.GetBool("level_up_" + i));
+        Assert.True(Level_up(s.gracz.animator));
         Assert.Equal(70, PlayerPrefs.GetInt("last_money"));
         Host.Run(1.1f);
         Assert.Equal((1, 80, 15f, 0.03f, 120), (PlayerPrefs.GetInt("level"), PlayerPrefs.GetInt("exp"),
@@ -78,6 +78,6 @@ public class StatsTests : WorldTest
         char_stats s = Statystyki();
         Host.Run(3.2f);
         Assert.Equal((0, 120), (PlayerPrefs.GetInt("level"), PlayerPrefs.GetInt("exp")));
-        Assert.DoesNotContain(Enumerable.Range(1, 4), i => s.gracz.animator.GetBool("level_up_" + i));
+        Assert.False(Level_up(s.gracz.animator));
     }
 }

@@ -1,7 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
-using UnityStandardAssets.ImageEffects;
 using Xunit;
 
 public class TrainingTests : WorldTest
@@ -16,8 +14,6 @@ public class TrainingTests : WorldTest
         c.animator = c.gameObject.AddComponent<Animator>();
         return c;
     }
-
-    static bool Level_up(Animator a) => Enumerable.Range(1, 4).Any(i => a.GetBool("level_up_" + i));
 
     [Fact]
     public void character_saves_loads_and_dresses_the_model()

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -47,6 +48,8 @@ public abstract class WorldTest
         g.transform.SetParent(parent.transform);
         return g;
     }
+
+    protected static bool Level_up(Animator a) => Enumerable.Range(1, 4).Any(i => a.GetBool("level_up_" + i));
 
     protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 }
