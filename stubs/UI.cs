@@ -53,12 +53,11 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable { public string text = ""; }
 
-    // The value always stays within minValue..maxValue, which default to 0..1.
+    // The value always stays within 0..maxValue, which defaults to 1.
     public class Slider : Selectable
     {
-        float min, max = 1, current;
-        public float minValue { get => min; set { min = value; this.value = current; } }
+        float max = 1, current;
         public float maxValue { get => max; set { max = value; this.value = current; } }
-        public float value { get => current; set => current = Math.Max(min, Math.Min(max, value)); }
+        public float value { get => current; set => current = Math.Max(0, Math.Min(max, value)); }
     }
 }

@@ -47,7 +47,7 @@ namespace UnityEngine
                 * AngleAxis(-(float)Math.Asin(f.y) / Mathf.Deg2Rad, Vector3.right);
         }
 
-        public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
+        internal static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
         public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
         {
