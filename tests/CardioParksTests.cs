@@ -34,6 +34,11 @@ public class CardioTests : WorldTest
         Host.Run(1f);
         Assert.Equal(4.5f, c.transform.position.x, 3);
         Assert.True(c.char_ragdoll.GetComponentsInChildren<Rigidbody>().All(rb => rb.isKinematic));
+        c.animator.state = "skok";
+        Host.Click(0);
+        Host.Frame();
+        Assert.False(c.animator.GetBool("jump"));
+        c.animator.state = "bieg";
         Host.Click(0);
         Host.Frame();
         Assert.True(c.animator.GetBool("jump"));
