@@ -255,7 +255,7 @@ public class dynamika_Engine : MonoBehaviour {
     }
 
     public void akcja_press(){
-        // Disabling the button blocks clicks, but Space still calls this method from Update.
+        // Disabling the button blocks clicks, and Space in Update too.
         akcja_bt.enabled = false;
         animator_postaci.SetTrigger("akcja");
         trafiono = animator_gui.GetFloat("time");
@@ -311,7 +311,7 @@ public class dynamika_Engine : MonoBehaviour {
 			// PingPong over one second moves the value 0 to 1 and back, once each second.
 			animator_gui.SetFloat ("time", Mathf.Lerp (0f, 1f, Mathf.PingPong (Time.time, 1f)));
 		}
-        if (Input.GetKeyDown(KeyCode.Space)){
+        if (Input.GetKeyDown(KeyCode.Space) && akcja_bt.enabled){
             akcja_press();
         }
 	}

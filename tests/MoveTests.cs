@@ -138,6 +138,8 @@ public class DynamikaTests : WorldTest
         Host.Run(0.48f);
         Host.Press(KeyCode.Space);
         Host.Frame();
+        Host.Press(KeyCode.Space);
+        Host.Frame();
         Assert.Equal((13, "2"), (PlayerPrefs.GetInt("fear_level"), e.proby_txt.text));
         Host.Run(1.9f);
         Assert.False(e.fail_txt.enabled);
