@@ -20,6 +20,7 @@ public class cardio_engine : MonoBehaviour
 
     //sterowanie
     public int bt_count;
+    private bool klikniecie;
 
     //speed run
     private float speed = 0.09f;
@@ -73,9 +74,9 @@ public class cardio_engine : MonoBehaviour
             // at the default 50 Hz.
             transform.Translate(Vector3.right * speed);
 
-            if (Input.GetMouseButtonDown(0) || bt_count > 0)
+            if (klikniecie || bt_count > 0)
             {
-
+                klikniecie = false;
                 if (on_ground)
                 {
                     // Jumping only from the run state blocks a jump while another animation plays.
@@ -203,6 +204,11 @@ public class cardio_engine : MonoBehaviour
 
     public void Update()
     {
+        // A tap is kept for the next physics step, as a frame may run none.
+        if (Input.GetMouseButtonDown(0))
+        {
+            klikniecie = true;
+        }
         //po obejrzaniu uruchamiamy scene cardio jeszcze raz
         if(reklamy.reklama_video_obejrzana == true)
         {

@@ -36,11 +36,12 @@ public class CardioTests : WorldTest
         Assert.True(c.char_ragdoll.GetComponentsInChildren<Rigidbody>().All(rb => rb.isKinematic));
         c.animator.state = "skok";
         Host.Click(0);
-        Host.Frame();
+        Host.Run(0.04f);
         Assert.False(c.animator.GetBool("jump"));
         c.animator.state = "bieg";
         Host.Click(0);
-        Host.Frame();
+        Host.Frame(0.01f);
+        Host.Frame(0.01f);
         Assert.True(c.animator.GetBool("jump"));
         Host.Run(0.3f);
         Assert.Equal(0f, Skok(c));
