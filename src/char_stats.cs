@@ -176,7 +176,7 @@ public class char_stats : MonoBehaviour
     /// <summary>
     /// Runs every frame while czy_byl_progress is set. Each lerp uses 0.5 * timeSinceLevelLoad as
     /// t, which Mathf.Lerp clamps to 1, so values reach their targets two seconds after the scene
-    /// loads. The "&lt;" checks stop each one there.
+    /// loads. The checks stop each one there; mass may also go down.
     /// </summary>
     void animacja_progresowania_w_czasie()
     {
@@ -205,7 +205,7 @@ public class char_stats : MonoBehaviour
             abs_slider.value = Mathf.Lerp(gracz.abs_lvl, abs_dodany, predkosc_dodawania * Time.timeSinceLevelLoad);
             abs_level_text.text = System.Math.Round(abs_slider.value, 1).ToString();
         }
-        if(mass_slider.value < mass_dodany)
+        if(mass_slider.value != mass_dodany)
         {
             mass_slider.value = Mathf.Lerp(gracz.mass_lvl, mass_dodany, predkosc_dodawania * Time.timeSinceLevelLoad);
             mass_level_text.text = System.Math.Round(mass_slider.value,1).ToString();
@@ -239,7 +239,8 @@ public class char_stats : MonoBehaviour
             exp_slider.value = Mathf.Lerp(gracz.exp, exp_dodany+gracz.exp, predkosc_dodawania*Time.timeSinceLevelLoad);
             exp_level_text.text = System.Math.Round(exp_slider.value,0).ToString()+"/"+gracz.pobierz_wymagany_exp().ToString();        
         }
-        // The coroutine sets this once the exp slider has held still for a second. It saves once
+        // The coroutine sets this once the lerps are done and the exp slider has held still for a
+        // second. It saves once
         // and brings the menu button back.
         if (exp_bool)
         {
@@ -279,7 +280,7 @@ public class char_stats : MonoBehaviour
     {
         float tmp = exp_slider.value;
         yield return new WaitForSeconds(1f);
-        if (exp_slider.value==tmp)
+        if (exp_slider.value==tmp && predkosc_dodawania * Time.timeSinceLevelLoad >= 1)
         {
             exp_bool = true;
         }

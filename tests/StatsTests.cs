@@ -80,4 +80,13 @@ public class StatsTests : WorldTest
         Assert.Equal((0, 120), (PlayerPrefs.GetInt("level"), PlayerPrefs.GetInt("exp")));
         Assert.False(Level_up(s.gracz.animator));
     }
+
+    [Fact]
+    public void stat_gains_without_exp_are_saved_in_full()
+    {
+        Zapisz(("mass_lvl", 2), ("progress", 1), ("progress_arms", 4), ("progress_mass", -0.5f));
+        Statystyki();
+        Host.Run(3.2f);
+        Assert.Equal((4f, 1.5f), (PlayerPrefs.GetFloat("arms_lvl"), PlayerPrefs.GetFloat("mass_lvl")));
+    }
 }
