@@ -49,28 +49,28 @@ public class dynamika_Engine : MonoBehaviour {
 
     public void wczytanie_do_slidera(){
         if (id_cwiczenia == 0) {
-            level_slider.value = (float)gracz_obj.rotate_level;
+            level_slider.value = gracz_obj.rotate_level;
         } else if (id_cwiczenia == 1) {
             level_slider.maxValue = 20;
-            level_slider.value = (float)gracz_obj.dip_jump_level;
+            level_slider.value = gracz_obj.dip_jump_level;
         } else if (id_cwiczenia == 2) {
             level_slider.maxValue = 50;
-            level_slider.value = (float)gracz_obj.jump_over_the_bar_level;
+            level_slider.value = gracz_obj.jump_over_the_bar_level;
         } else if (id_cwiczenia == 3) {
             level_slider.maxValue = 100;
-            level_slider.value = (float)gracz_obj.bar_spin_1_level;
+            level_slider.value = gracz_obj.bar_spin_1_level;
         } else if (id_cwiczenia == 4) {
             level_slider.maxValue = 100;
-            level_slider.value = (float)gracz_obj.fear_level;
+            level_slider.value = gracz_obj.fear_level;
         } else if (id_cwiczenia == 5) {
             level_slider.maxValue = 100;
-            level_slider.value = (float)gracz_obj.backflip_level;
+            level_slider.value = gracz_obj.backflip_level;
         } else if (id_cwiczenia == 6) {
             level_slider.maxValue = 100;
-            level_slider.value = (float)gracz_obj.kneeflip_level;
+            level_slider.value = gracz_obj.kneeflip_level;
         } else if (id_cwiczenia == 7) {
             level_slider.maxValue = 100;
-            level_slider.value = (float)gracz_obj.dragon360_level;
+            level_slider.value = gracz_obj.dragon360_level;
         }
         level_txt.text = level_slider.value.ToString();
     }

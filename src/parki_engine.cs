@@ -83,7 +83,7 @@ public class parki_engine : MonoBehaviour {
 		for (int i = 0 ; i < lista_parkow.Length ; i++){
 			Debug.Log(i);
 			if (lista_parkow[i].GetComponent<park_sw>().name.IndexOf(szukana) > -1){
-			GameObject newbt = Instantiate(Button_template, vector_pos, Quaternion.identity) as GameObject;
+			GameObject newbt = Instantiate(Button_template, vector_pos, Quaternion.identity);
 			newbt.transform.SetParent(lista_znalezionych.transform);
 			newbt.transform.position = vector_pos;
 			newbt.transform.localScale = new Vector3 (1,1,1);
