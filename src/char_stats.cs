@@ -240,8 +240,7 @@ public class char_stats : MonoBehaviour
             exp_level_text.text = System.Math.Round(exp_slider.value,0).ToString()+"/"+gracz.pobierz_wymagany_exp().ToString();        
         }
         // The coroutine sets this once the lerps are done and the exp slider has held still for a
-        // second. It saves once
-        // and brings the menu button back.
+        // second. It saves once and brings the menu button back.
         if (exp_bool)
         {
             exp_bool = false;

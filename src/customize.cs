@@ -116,8 +116,8 @@ public class customize : MonoBehaviour
 
         // Rooting each renderer at its own bone makes the attached mesh follow that bone.
         glowa.GetComponent<SkinnedMeshRenderer>().rootBone = glowa.transform;
-        // The accessory prefabs supply plain meshes through MeshFilter, while the shorts in line
-        // 108 come from a skinned child instead.
+        // The accessory prefabs supply plain meshes through MeshFilter, while the shorts below
+        // come from a skinned child instead.
         glowa.GetComponent<SkinnedMeshRenderer>().sharedMesh = elementy_nakrycia_glowy[id_head].GetComponent<MeshFilter>().sharedMesh;
         twarz.GetComponent<SkinnedMeshRenderer>().rootBone = twarz.transform;
         twarz.GetComponent<SkinnedMeshRenderer>().sharedMesh = elementy_twarzy[id_face].GetComponent<MeshFilter>().sharedMesh;
